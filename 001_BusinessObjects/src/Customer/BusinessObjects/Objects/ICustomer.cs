@@ -1,0 +1,7 @@
+namespace BusinessObjects
+{
+    public interface ICustomer : IIDObject
+    {
+        IName Name { get; set; }
+    }
+}

@@ -1,0 +1,11 @@
+namespace BusinessObjects
+{
+    public interface IIDObject
+    {
+            long ID
+            {
+                get;
+                set;
+            }
+    }
+}

@@ -1,0 +1,38 @@
+using System;
+using System.Windows.Forms;
+using DDay.MVC;
+using Model.DB;
+
+namespace Application.WinForms {
+    static class Program {
+        /// <summary>
+        /// The main entry point for the application.
+        /// </summary>
+        [STAThread]
+        static void Main()
+        {
+            System.Windows.Forms.Application.EnableVisualStyles();
+            System.Windows.Forms.Application.SetCompatibleTextRenderingDefault(false);
+            IMVCManager mvcManager = DDay.MVC.MVCManager.Current;
+            Program.SetupModels(mvcManager);
+            Program.SetupViews(mvcManager);
+            Controller.MainController mainController = new Controller.MainController(mvcManager);
+            mainController.ApplicationExited += new EventHandler(mainController_ApplicationExited);
+            mainController.Run();
+            System.Windows.Forms.Application.Run();
+        }
+
+        static void mainController_ApplicationExited(object sender, EventArgs e) {
+            System.Windows.Forms.Application.Exit();
+        }
+
+        static void SetupModels(IMVCManager mvcManager) {
+            mvcManager.SetModel("Customer", new CustomerModel(mvcManager));
+        }
+
+        static void SetupViews(IMVCManager mvcManager) {
+            mvcManager.SetView("Main", new View.WinForms.Views.MainView(mvcManager));
+            mvcManager.SetView("Customer", new View.CustomerView(mvcManager));
+        }
+    }
+}

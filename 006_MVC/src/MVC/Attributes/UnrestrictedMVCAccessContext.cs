@@ -1,0 +1,12 @@
+namespace DDay.MVC
+{
+	[UnrestrictedMVCAccess]
+	public class UnrestrictedMVCAccessContext
+	{
+		/* Class Methods */
+    #region Constructors
+		public UnrestrictedMVCAccessContext()
+		{ }
+    #endregion
+	}
+}

@@ -1,0 +1,8 @@
+namespace DDay.MVC
+{
+	public interface IController : IModelRetrievable,  IViewRetrievable
+	{
+		/* Methods : Public */
+    IMVCManager GetManager();
+	}
+}

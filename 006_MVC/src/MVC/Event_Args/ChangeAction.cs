@@ -1,0 +1,8 @@
+namespace DDay.MVC
+{
+	public enum ChangeAction
+	{
+		Added,
+		Removed
+	}
+}

@@ -1,0 +1,8 @@
+namespace DDay.MVC
+{
+	public interface IModelHost
+	{
+		/* Properties */
+    IModelCollection ModelCollection { get; }
+	}
+}

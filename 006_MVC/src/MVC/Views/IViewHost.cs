@@ -1,0 +1,8 @@
+namespace DDay.MVC
+{
+	public interface IViewHost
+	{
+		/* Properties */
+    IViewCollection ViewCollection { get; }
+	}
+}
