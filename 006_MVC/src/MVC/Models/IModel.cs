@@ -1,0 +1,6 @@
+namespace DDay.MVC
+{
+	public interface IModel : IModelRetrievable
+	{
+	}
+}
