@@ -122,7 +122,8 @@ namespace DDay.MVC
       get { return _Models.Peek(); }
       set
       {
-        _Models.Pop();
+        _Models.Pop().ModelChanged -= this._ModelChangedEH;
+        value.ModelChanged += this._ModelChangedEH;
         _Models.Push( value );
       }
     }
@@ -134,7 +135,8 @@ namespace DDay.MVC
       get { return _Views.Peek(); }
       set
       {
-        _Views.Pop();
+        _Views.Pop().ViewChanged -= this._ViewChangedEH;
+        value.ViewChanged += this._ViewChangedEH;
         _Views.Push( value );
       }
     }

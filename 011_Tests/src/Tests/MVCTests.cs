@@ -106,5 +106,24 @@ namespace Tests
             Assert.False(_MVCManager.TryGetView<object>("Since", out found));
             Assert.Same(_Thing, _MVCManager.GetModel<object>("Thing"));
         }
+
+        [Fact]
+        public void ACollectionSetInPlaceOfTheCurrentOneTakesOverItsNotices()
+        {
+            List<object> changed = new List<object>();
+            IModelCollection oldModels = _MVCManager.ModelCollection;
+            IViewCollection oldViews = _MVCManager.ViewCollection;
+            _MVCManager.ModelChanged += (sender, e) => changed.Add(e.Object);
+            _MVCManager.ViewChanged += (sender, e) => changed.Add(e.Object);
+            MVCManager.Current.ModelCollection = new ModelCollection();
+            MVCManager.Current.ViewCollection = new ViewCollection();
+
+            oldModels.SetModel("Stale", "old model");
+            oldViews.SetView("Stale", "old view");
+            _MVCManager.SetModel("Fresh", "new model");
+            _MVCManager.SetView("Fresh", "new view");
+
+            Assert.Equal(new object[] { "new model", "new view" }, changed);
+        }
     }
 }
