@@ -9,7 +9,7 @@ namespace View.Console
 	{
 		#region Private Fields
 
-		private EventHandler m_Closed;
+		private EventHandler _Closed;
 		private bool _IsShown = false;
 
 		#endregion
@@ -169,12 +169,12 @@ namespace View.Console
 
 		#endregion
 
-		void customerModel_CustomerSaved(object sender, BusinessObjects.ObjectEventArgs<BusinessObjects.ICustomer> e)
+		void customerModel_CustomerSaved(object sender, ObjectEventArgs<ICustomer> e)
 		{
 			if (_IsShown) 
 				Console.WriteLine(e.Object.Name + " was saved!");
 		}
-		void customerModel_CustomerDeleted(object sender, BusinessObjects.ObjectEventArgs<BusinessObjects.ICustomer> e)
+		void customerModel_CustomerDeleted(object sender, ObjectEventArgs<ICustomer> e)
 		{
 			if (_IsShown) 
 				Console.WriteLine(e.Object.Name + " was deleted!");
@@ -182,14 +182,12 @@ namespace View.Console
 
 		public event EventHandler Closed
 		{
-			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
-			add { m_Closed += value; }
-			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
-			remove { m_Closed -= value; }
+			add { _Closed += value; }
+			remove { _Closed -= value; }
 		}
 		protected void OnClosed()
 		{
-			if (m_Closed != null) m_Closed(this, EventArgs.Empty);
+			if (_Closed != null) _Closed(this, EventArgs.Empty);
 		}
 
 		public void Show()
