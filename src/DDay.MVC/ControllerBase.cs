@@ -190,7 +190,7 @@ namespace DDay.MVC
     public bool TryGetModel<T>(string modelName, out T targetModel)
     {
       if (this.MVCManager != null)
-        return ((IContextualModelRetrievable)this.MVCManager).TryGetModel<T>(this, modelName, out targetModel);
+        return this.MVCManager.TryGetModel<T>(this, modelName, out targetModel);
       else
       {
         targetModel = default(T);
@@ -201,7 +201,7 @@ namespace DDay.MVC
     public T GetModel<T>(string modelName)
     {
       if (this.MVCManager != null)
-        return ((IContextualModelRetrievable)this.MVCManager).GetModel<T>(this, modelName);
+        return this.MVCManager.GetModel<T>(this, modelName);
       else
         throw new ModelNotFoundException();
     }
@@ -211,7 +211,7 @@ namespace DDay.MVC
     public bool TryGetView<T>(string viewName, out T targetView)
     {
       if (this.MVCManager != null)
-        return ((IContextualViewRetrievable)this.MVCManager).TryGetView<T>(this, viewName, out targetView);
+        return this.MVCManager.TryGetView<T>(this, viewName, out targetView);
       else
       {
         targetView = default(T);
@@ -222,7 +222,7 @@ namespace DDay.MVC
     public T GetView<T>(string viewName)
     {
       if (this.MVCManager != null)
-        return ((IContextualViewRetrievable)this.MVCManager).GetView<T>(this, viewName);
+        return this.MVCManager.GetView<T>(this, viewName);
       else
         throw new ViewNotFoundException();
     }

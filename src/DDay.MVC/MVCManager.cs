@@ -64,14 +64,14 @@ namespace DDay.MVC
       {
         lastModelCollection.ModelChanged -= this._ModelChangedEH;
         foreach (string name in lastModelCollection.Names)
-          newModelCollection.SetModel(name,((IModelRetrievable)lastModelCollection).GetModel<object>(name));
+          newModelCollection.SetModel(name,lastModelCollection.GetModel<object>(name));
       }
 
       if ( lastViewCollection != null )
       {
         lastViewCollection.ViewChanged -= this._ViewChangedEH;
         foreach (string name in lastViewCollection.Names)
-          newViewCollection.SetView(name,((IViewRetrievable)lastViewCollection).GetView<object>(name));
+          newViewCollection.SetView(name,lastViewCollection.GetView<object>(name));
       }
 
       _Models.Push(newModelCollection);
@@ -97,8 +97,8 @@ namespace DDay.MVC
         lastModelCollection.ModelChanged -= this._ModelChangedEH;
         foreach (string name in lastModelCollection.Names)
         {
-          if (newModelCollection.ContainsModel(name) && !Object.ReferenceEquals(((IModelRetrievable)lastModelCollection).GetModel<object>(name),((IModelRetrievable)newModelCollection).GetModel<object>(name)))
-            newModelCollection.SetModel(name,((IModelRetrievable)newModelCollection).GetModel<object>(name));
+          if (newModelCollection.ContainsModel(name) && !Object.ReferenceEquals(lastModelCollection.GetModel<object>(name),newModelCollection.GetModel<object>(name)))
+            newModelCollection.SetModel(name,newModelCollection.GetModel<object>(name));
         }
       }
 
@@ -107,8 +107,8 @@ namespace DDay.MVC
         lastViewCollection.ViewChanged -= this._ViewChangedEH;
         foreach (string name in lastViewCollection.Names)
         {
-          if (newViewCollection.ContainsView(name) && !Object.ReferenceEquals(((IViewRetrievable)lastViewCollection).GetView<object>(name),((IViewRetrievable)newViewCollection).GetView<object>(name)))
-            newViewCollection.SetView(name,((IViewRetrievable)newViewCollection).GetView<object>(name));
+          if (newViewCollection.ContainsView(name) && !Object.ReferenceEquals(lastViewCollection.GetView<object>(name),newViewCollection.GetView<object>(name)))
+            newViewCollection.SetView(name,newViewCollection.GetView<object>(name));
         }
       }
     }
@@ -190,24 +190,24 @@ namespace DDay.MVC
     #region IModelRetrievable Members
     public bool TryGetModel<T>(string modelName, out T targetModel)
     {
-      return ((IModelRetrievable)ModelCollection).TryGetModel<T>(modelName, out targetModel);
+      return ModelCollection.TryGetModel<T>(modelName, out targetModel);
     }
 
     public T GetModel<T>(string modelName)
     {
-      return ((IModelRetrievable)ModelCollection).GetModel<T>(modelName);
+      return ModelCollection.GetModel<T>(modelName);
     }
     #endregion
 
     #region IContextualModelRetrievable Members
     public bool TryGetModel<T>(object context, string modelName, out T targetModel)
     {
-      return ((IContextualModelRetrievable)ModelCollection).TryGetModel<T>(context, modelName, out targetModel);
+      return ModelCollection.TryGetModel<T>(context, modelName, out targetModel);
     }
 
     public T GetModel<T>(object context, string modelName)
     {
-      return ((IContextualModelRetrievable)ModelCollection).GetModel<T>(context, modelName);
+      return ModelCollection.GetModel<T>(context, modelName);
     }
     #endregion
 
@@ -226,24 +226,24 @@ namespace DDay.MVC
     #region IViewRetrievable Members
     public bool TryGetView<T>(string viewName, out T targetView)
     {
-      return ((IViewRetrievable)ViewCollection).TryGetView<T>(viewName, out targetView);
+      return ViewCollection.TryGetView<T>(viewName, out targetView);
     }
 
     public T GetView<T>(string viewName)
     {
-      return ((IViewRetrievable)ViewCollection).GetView<T>(viewName);
+      return ViewCollection.GetView<T>(viewName);
     }
     #endregion
 
     #region IContextualViewRetrievable Members
     public bool TryGetView<T>(object context, string viewName, out T targetView)
     {
-      return ((IContextualViewRetrievable)ViewCollection).TryGetView<T>(context, viewName, out targetView);
+      return ViewCollection.TryGetView<T>(context, viewName, out targetView);
     }
 
     public T GetView<T>(object context, string viewName)
     {
-      return ((IContextualViewRetrievable)ViewCollection).GetView<T>(context, viewName);
+      return ViewCollection.GetView<T>(context, viewName);
     }
     #endregion
 	}

@@ -24,12 +24,12 @@ namespace DDay.MVC
     #region IModelRetrievable Members
     public bool TryGetModel<T>(string modelName, out T targetModel)
     {
-      return ((IContextualModelRetrievable)this.MVCManager).TryGetModel<T>(this, modelName, out targetModel);
+      return this.MVCManager.TryGetModel<T>(this, modelName, out targetModel);
     }
 
     public T GetModel<T>(string modelName)
     {
-      return ((IContextualModelRetrievable)this.MVCManager).GetModel<T>(this, modelName);
+      return this.MVCManager.GetModel<T>(this, modelName);
     }
     #endregion
   }

@@ -24,24 +24,24 @@ namespace DDay.MVC
     #region IViewRetrievable Members
     public bool TryGetView<T>(string viewName, out T targetView)
     {
-      return ((IContextualViewRetrievable)this.MVCManager).TryGetView<T>(this, viewName, out targetView);
+      return this.MVCManager.TryGetView<T>(this, viewName, out targetView);
     }
 
     public T GetView<T>(string viewName)
     {
-      return ((IContextualViewRetrievable)this.MVCManager).GetView<T>(this, viewName);
+      return this.MVCManager.GetView<T>(this, viewName);
     }
     #endregion
 
     #region IModelRetrievable Members
     public bool TryGetModel<T>(string modelName, out T targetModel)
     {
-      return ((IContextualModelRetrievable)this.MVCManager).TryGetModel<T>(this, modelName, out targetModel);
+      return this.MVCManager.TryGetModel<T>(this, modelName, out targetModel);
     }
 
     public T GetModel<T>(string modelName)
     {
-      return ((IContextualModelRetrievable)this.MVCManager).GetModel<T>(this, modelName);
+      return this.MVCManager.GetModel<T>(this, modelName);
     }
     #endregion
   }

@@ -164,24 +164,24 @@ namespace View.WinForms.Views
 		#region IViewRetrievable Members
 		public bool TryGetView<T>(string viewName, out T targetView)
 		{
-			return ((IContextualViewRetrievable)_MVCManager).TryGetView<T>(this, viewName, out targetView);
+			return _MVCManager.TryGetView<T>(this, viewName, out targetView);
 		}
 
 		public T GetView<T>(string viewName)
 		{
-			return ((IContextualViewRetrievable)_MVCManager).GetView<T>(this, viewName);
+			return _MVCManager.GetView<T>(this, viewName);
 		}
 		#endregion
 
 		#region IModelRetrievable Members
 		public bool TryGetModel<T>(string modelName, out T targetModel)
 		{
-			return ((IContextualModelRetrievable)_MVCManager).TryGetModel<T>(this, modelName, out targetModel);
+			return _MVCManager.TryGetModel<T>(this, modelName, out targetModel);
 		}
 
 		public T GetModel<T>(string modelName)
 		{
-			return ((IContextualModelRetrievable)_MVCManager).GetModel<T>(this, modelName);
+			return _MVCManager.GetModel<T>(this, modelName);
 		}
 		#endregion
 	}
