@@ -13,9 +13,9 @@ namespace Application.WinForms {
         {
             System.Windows.Forms.Application.EnableVisualStyles();
             System.Windows.Forms.Application.SetCompatibleTextRenderingDefault(false);
-            IMVCManager mvcManager = DDay.MVC.MVCManager.Current;
-            Program.SetupModels(mvcManager);
-            Program.SetupViews(mvcManager);
+            IMVCManager mvcManager = MVCManager.Current;
+            SetupModels(mvcManager);
+            SetupViews(mvcManager);
             Controller.MainController mainController = new Controller.MainController(mvcManager);
             mainController.ApplicationExited += new EventHandler(mainController_ApplicationExited);
             mainController.Run();
