@@ -2,6 +2,7 @@ using System;
 
 using DDay.MVC;
 
+using BusinessObjects;
 using Controller;
 using Model.DB;
 using View;
@@ -24,13 +25,13 @@ namespace Application.Console
 
         private static void SetupModels(IMVCManager mvcManager)
         {
-            mvcManager.SetModel("Customer", new CustomerModel(mvcManager));
+            mvcManager.SetModel(MVCNames.Customer, new CustomerModel(mvcManager));
         }
 
         private static void SetupViews(IMVCManager mvcManager)
         {
-            mvcManager.SetView("Main", new MainView(mvcManager));
-            mvcManager.SetView("Customer", new CustomerView(mvcManager));
+            mvcManager.SetView(MVCNames.Main, new MainView(mvcManager));
+            mvcManager.SetView(MVCNames.Customer, new CustomerView(mvcManager));
         }
     }
 }

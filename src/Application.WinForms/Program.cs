@@ -1,6 +1,7 @@
 using System;
 using System.Windows.Forms;
 using DDay.MVC;
+using BusinessObjects;
 using Model.DB;
 
 namespace Application.WinForms {
@@ -27,12 +28,12 @@ namespace Application.WinForms {
         }
 
         static void SetupModels(IMVCManager mvcManager) {
-            mvcManager.SetModel("Customer", new CustomerModel(mvcManager));
+            mvcManager.SetModel(MVCNames.Customer, new CustomerModel(mvcManager));
         }
 
         static void SetupViews(IMVCManager mvcManager) {
-            mvcManager.SetView("Main", new View.WinForms.Views.MainView(mvcManager));
-            mvcManager.SetView("Customer", new View.CustomerView(mvcManager));
+            mvcManager.SetView(MVCNames.Main, new View.WinForms.Views.MainView(mvcManager));
+            mvcManager.SetView(MVCNames.Customer, new View.CustomerView(mvcManager));
         }
     }
 }

@@ -20,7 +20,7 @@ namespace Controller
 
         private void AddFakeCustomers()
         {
-            ICustomerModel model = GetModel<ICustomerModel>("Customer");
+            ICustomerModel model = GetModel<ICustomerModel>(MVCNames.Customer);
 
             model.Save(new Customer() { Name = new Name() { FirstName = "John", LastName = "Smith" } });
             model.Save(new Customer() { Name = new Name() { FirstName = "Beth", LastName = "Richardson" } });
@@ -31,7 +31,7 @@ namespace Controller
 
         public void Run()
         {
-            IMainView mainView = GetView<IMainView>("Main");            
+            IMainView mainView = GetView<IMainView>(MVCNames.Main);            
             mainView.Show();
         }
 

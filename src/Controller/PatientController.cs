@@ -41,13 +41,13 @@ namespace Controller
 
         private void customerView_SaveCustomerRequested(object sender, ObjectEventArgs<ICustomer> e)
         {
-            ICustomerModel customerModel = GetModel<ICustomerModel>("Customer");
+            ICustomerModel customerModel = GetModel<ICustomerModel>(MVCNames.Customer);
             customerModel.Save(e.Object);
         }
 
         private void customerView_DeleteCustomerRequested(object sender, ObjectEventArgs<long> e)
         {
-            ICustomerModel customerModel = GetModel<ICustomerModel>("Customer");
+            ICustomerModel customerModel = GetModel<ICustomerModel>(MVCNames.Customer);
             customerModel.Delete(e.Object);
         }
     }

@@ -30,7 +30,7 @@ namespace View.Console
 
 		private void WireupEvents()
 		{
-			ICustomerModelReadonly customerModel = GetModel<ICustomerModelReadonly>("Customer");
+			ICustomerModelReadonly customerModel = GetModel<ICustomerModelReadonly>(MVCNames.Customer);
 			customerModel.CustomerDeleted += new EventHandler<ObjectEventArgs<ICustomer>>(customerModel_CustomerDeleted);
 			customerModel.CustomerSaved += new EventHandler<ObjectEventArgs<ICustomer>>(customerModel_CustomerSaved);
 		}
@@ -64,7 +64,7 @@ namespace View.Console
 				Name = name
 			}; 
 
-			ICustomerView customerView = GetView<ICustomerView>("Customer");
+			ICustomerView customerView = GetView<ICustomerView>(MVCNames.Customer);
 			customerView.RequestSaveCustomer(customer);
 		}
 
@@ -83,13 +83,13 @@ namespace View.Console
 			Console.WriteLine("Please enter the ID of the customer to delete:");
 			long id = GetNumberOption();
 
-			ICustomerModelReadonly customerModel = GetModel<ICustomerModelReadonly>("Customer");
+			ICustomerModelReadonly customerModel = GetModel<ICustomerModelReadonly>(MVCNames.Customer);
 			ICustomer customer = customerModel.GetCustomerByID(id);
 			if (customer != null)
 			{
 				if (AreYouSure("Are you sure you want to delete '" + customer.Name + "'?"))
 				{
-					var customerView = GetView<ICustomerView>("Customer");
+					var customerView = GetView<ICustomerView>(MVCNames.Customer);
 					customerView.RequestDeleteCustomer(id);
 				}
 			}
@@ -128,7 +128,7 @@ namespace View.Console
 			Console.WriteLine("================================");
 			Console.WriteLine("|          Customers           |");
 			Console.WriteLine("================================");
-			ICustomerModelReadonly customerModel = GetModel<ICustomerModelReadonly>("Customer");
+			ICustomerModelReadonly customerModel = GetModel<ICustomerModelReadonly>(MVCNames.Customer);
 
 			foreach (long id in customerModel.GetAllCustomers())
 			{

@@ -81,7 +81,7 @@ namespace View.WinForms.Views
 
 		private void WireupEvents()
 		{
-			ICustomerModelReadonly customerModel = GetModel<ICustomerModelReadonly>("Customer");
+			ICustomerModelReadonly customerModel = GetModel<ICustomerModelReadonly>(MVCNames.Customer);
 			customerModel.CustomerDeleted += new EventHandler<ObjectEventArgs<ICustomer>>(customerModel_CustomerDeleted);
 			customerModel.CustomerSaved += new EventHandler<ObjectEventArgs<ICustomer>>(customerModel_CustomerSaved);
 
@@ -121,7 +121,7 @@ namespace View.WinForms.Views
 			};
 			_FirstName.Text = _MiddleName.Text = _LastName.Text = _Message.Text = string.Empty;
 
-			ICustomerView customerView = GetView<ICustomerView>("Customer");
+			ICustomerView customerView = GetView<ICustomerView>(MVCNames.Customer);
 			customerView.RequestSaveCustomer(customer);
 		}
 
@@ -131,11 +131,11 @@ namespace View.WinForms.Views
 				return;
 
 			long id = long.Parse(_CustomerList.SelectedItems[0].Name);
-			ICustomerModelReadonly customerModel = GetModel<ICustomerModelReadonly>("Customer");
+			ICustomerModelReadonly customerModel = GetModel<ICustomerModelReadonly>(MVCNames.Customer);
 			ICustomer customer = customerModel.GetCustomerByID(id);
 			if (customer != null && AreYouSure("Are you sure you want to delete '" + customer.Name + "'?"))
 			{
-				ICustomerView customerView = GetView<ICustomerView>("Customer");
+				ICustomerView customerView = GetView<ICustomerView>(MVCNames.Customer);
 				customerView.RequestDeleteCustomer(id);
 			}
 		}
