@@ -10,7 +10,7 @@ using Xunit;
 
 namespace Tests
 {
-    /// <summary>The Windows Forms program's window, set up as 005's Program does, under Xvfb.</summary>
+    /// <summary>The Windows Forms program's window, set up as Application.WinForms' Program does, under Xvfb.</summary>
     public class WindowTests : System.IDisposable
     {
         /// <summary>Answers the window's Yes/No question with Yes.</summary>
